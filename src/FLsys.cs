@@ -1,0 +1,45 @@
+using UnityEngine;
+using System.IO;
+using System.Security.Cryptography;
+
+public class FLsys : MonoBehaviour
+{
+
+    public static string[] StaticList = new string[20];
+    public static string[] LoadStaticsList = new string[20];
+    static string FilePatch = Application.persistentDataPath + "/Static.dat";
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+      
+    }
+
+    public static void LoadFile()
+    {
+        // When the file is missing, the array keeps its 20 null entries. Otherwise its length is
+        // the file's line count, which may not be 20.
+        if (File.Exists(FilePatch))
+        {
+            
+            LoadStaticsList = File.ReadAllLines(FilePatch);
+        }
+        
+    }
+
+    public static void SaveFile()
+    {
+        StreamWriter FL = new StreamWriter(FilePatch);
+
+        // A null entry is written as an empty line, so the file always gets one line per entry.
+        foreach (string T in StaticList)
+        {
+            FL.WriteLine(T);
+        }
+        FL.Close();
+    }
+}
