@@ -6,14 +6,6 @@ using System;
 using UnityEngine.Advertisements;
 
 /// <summary>
-/// Order matters: chang casts the stored skin index straight to this enum, so 0 is Plastic, 1
-/// Pixel, 2 Stone and 3 Wooden.
-/// </summary>
-enum StailState
-{
-    Plastic, Pixel, Stone, Wooden
-}
-/// <summary>
 /// Drives the menu and builds each puzzle. It picks one row from the four word lists, assigns each
 /// letter tile a color block by level, and writes the hint labels.
 /// </summary>
