@@ -21,12 +21,12 @@ public class FLsys : MonoBehaviour
 
     public static void LoadFile()
     {
-        // When the file is missing, the array keeps its 20 null entries. Otherwise its length is
-        // the file's line count, which may not be 20.
+        // When the file is missing, the arrays keep their 20 null entries. Otherwise both are the
+        // file's lines, so the list that SaveFile writes keeps the other levels' scores.
         if (File.Exists(FilePatch))
         {
             
-            LoadStaticsList = File.ReadAllLines(FilePatch);
+            StaticList = LoadStaticsList = File.ReadAllLines(FilePatch);
         }
         
     }

@@ -79,8 +79,8 @@ public class MainGame : MonoBehaviour {
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         DG = gameObject.GetComponent<DemoGame>();
         gameState = GameState.End;
-        // Inp 4 or 5 skips the banner and also skips the first LoadStat.
-        if (PlayerPrefs.GetInt("Inp") == 4 || PlayerPrefs.GetInt("Inp") == 5)return;
+        // Inp 4 or 5 (no ads) skips the banner.
+        if (PlayerPrefs.GetInt("Inp") != 4 && PlayerPrefs.GetInt("Inp") != 5)
         RequestBanner();
         LoadStat();
     }
@@ -107,6 +107,7 @@ public class MainGame : MonoBehaviour {
 			break;
 		case GameState.Playing:
 			timerTic();
+			Muved();
 			break;
 		case GameState.Pause:
 			break;
@@ -325,12 +326,12 @@ public class MainGame : MonoBehaviour {
                                 {
                                     
                                     // For a horizontal swipe, the code finds the gap and moves the
-                                    // tile beside it in the swipe's direction. If the gap is at
-                                    // the edge, j±1 indexes outside the array.
+                                    // tile beside it in the swipe's direction, one tile a swipe.
+                                    // With the gap at that edge there is no such tile.
                                     for (int i = 0; i < 4; i++)
                                         for (int j = 0; j < 4; j++)
                                         {
-                                            if (Boxs[i,j] == null)
+                                            if (Boxs[i,j] == null && j > 0)
                                             {
 												 ClickBTN(Boxs[i,j-1].name);
                                             }
@@ -341,9 +342,10 @@ public class MainGame : MonoBehaviour {
                                     
 									for (int i = 0; i < 4; i++)
 										for (int j = 0; j < 4; j++) {
-											if (Boxs[i,j] == null)
+											if (Boxs[i,j] == null && j < 3)
 											{
 												ClickBTN(Boxs[i,j+1].name);
+												return;
 											}
 										}
                                 }
@@ -357,16 +359,17 @@ public class MainGame : MonoBehaviour {
                                     // the tile from the row below, since rows grow downward.
                                     for (int i = 0; i < 4; i++)
                                         for (int j = 0; j < 4; j++)
-                                            if (Boxs[i, j] == null)
+                                            if (Boxs[i, j] == null && i < 3)
                                             {
                                                 ClickBTN(Boxs[i + 1, j].name);
+                                                return;
                                             }
                                 }
                                 else
                                 {
                                     for (int i = 0; i < 4; i++)
                                         for (int j = 0; j < 4; j++)
-                                            if (Boxs[i, j] == null)
+                                            if (Boxs[i, j] == null && i > 0)
                                             {
                                                 ClickBTN(Boxs[i - 1, j].name);
                                             }
@@ -643,10 +646,9 @@ public class MainGame : MonoBehaviour {
         {
             Chep.Play();
             gameState = GameState.Playing;
-            // Victory is checked before AddScore, so a winning move's final score is set after
-            // Victory has already used the previous score.
-            ChecKVictory();
+            // The score is set before Victory uses it.
             AddScore();
+            ChecKVictory();
             if (demoGame)
             {
                 // p counts bot moves; each finished animation asks DemoGame for the next one.

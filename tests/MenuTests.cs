@@ -28,6 +28,19 @@ public class MenuTests
     }
 
     [Fact]
+    public void ABuyerWithoutAdsGetsNoBannerButTheFilledMenu()
+    {
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        string folder = Play.NewFolder();
+        Play.Start(folder).MS.AdAIp(5);
+        output.GetStringBuilder().Clear();
+        Scene scene = Play.Start(folder);
+        Assert.DoesNotContain("ad:", output.ToString());
+        Assert.Equal(new[] { "Player", "1", "NOVICE" }, new[] { scene.MG.InputNic.text, scene.MG.LevelStat.text, scene.MG.RangTitle.text });
+    }
+
+    [Fact]
     public void InterstitialsShowAtMostOnceAMinuteAfterTheFirst()
     {
         StringWriter output = new StringWriter();

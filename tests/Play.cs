@@ -36,3 +36,22 @@ static class Play
         return System.Diagnostics.Process.Start(info);
     }
 }
+
+static class Board
+{
+    static readonly int[] cells = { -230, -80, 70, 220 };
+
+    /// <summary>The solved board with the gap bottom right, as the game's own BTNtoBox lays it out.</summary>
+    public static void LaySolved(MainGame game)
+    {
+        game.BTNtoBox();
+        for (int i = 0; i < 15; i++) game.go[i].transform.localPosition = new Vector2(cells[i % 4], -cells[i / 4]);
+    }
+
+    public static string Row(MainGame game, int row)
+    {
+        string[] names = new string[4];
+        for (int j = 0; j < 4; j++) names[j] = game.Boxs[row, j] ? game.Boxs[row, j].name : ".";
+        return string.Join(" ", names);
+    }
+}
