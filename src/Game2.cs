@@ -90,10 +90,10 @@ public class Game2 : MonoBehaviour {
         RestartGame2();
         MG.Game2 = true;
         lvl2game.text = l.ToString();
-        sl1 = string.Empty;
-        sl2 = string.Empty;
-        sl3 = string.Empty;
-        sl4 = string.Empty;
+        sl1 = "____";
+        sl2 = "____";
+        sl3 = "____";
+        sl4 = "____";
         MixWord();
         setVord();
 
@@ -251,6 +251,11 @@ public class Game2 : MonoBehaviour {
             sl3 = words.Substring(9, 4);
             sl4 = words.Substring(13, 4);
         }
+        // The grid is scored as it stands, from nothing on each call.
+        coinsOnGame = 0;
+        resultStr = new string[10];
+        chekerFour = new bool[4];
+        foreach (Image p in points) p.sprite = MG.PointColor[1];
 
 
 
@@ -336,14 +341,16 @@ public class Game2 : MonoBehaviour {
             }
         }
 
-        // While the timer runs, the bonus lines and the finish screen need all four rows to be
-        // valid.
+        // While the timer runs, the finish screen needs all four rows to be valid; the bonus lines
+        // always do.
         foreach (var item in chekerFour){ // проверка на наличае всех 4 слов.
             if (!item && GameStart){
                 return;
             }
         }
 
+        if (!chekerFour.Contains(false))
+        {
         #region // Праверка длинных слов с 1-й по 4-ю букву
         // The diagonal runs top-left to bottom-right, and the first column is read top to bottom.
         // Each is looked up in the entry for its first letter and is worth 32 coins.
@@ -419,6 +426,7 @@ public class Game2 : MonoBehaviour {
 
             }
         #endregion
+        }
 
 
 
@@ -439,7 +447,8 @@ public class Game2 : MonoBehaviour {
        
         MG.FinishText.text += "Score: " + coinsOnGame.ToString();
 
-        // Adds the round's coins to the running total stored in PlayerPrefs.
+        // Adds the round's coins to the running total stored in PlayerPrefs, once: the round ends.
+        GameStart = false;
         int t = PlayerPrefs.GetInt("Tscore");
         t += coinsOnGame;
         PlayerPrefs.SetInt("Tscore", t);
