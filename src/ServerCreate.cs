@@ -54,8 +54,8 @@ public class ServerCreate : MonoBehaviour
     int i;
     int j;
     /// <summary>
-    /// The level and word row are captured now, while the host sets up. OnPlayerConnected later
-    /// sends them to the guest.
+    /// Starts hosting; OnServerInitialized then starts the host's game and captures its level and
+    /// word row, which OnPlayerConnected later sends to the guest.
     /// </summary>
     public void CreateServer()
     {
@@ -66,18 +66,15 @@ public class ServerCreate : MonoBehaviour
            
            
         }
-        dexp[0] = Camera.main.GetComponent<MainGame>().lvl;
-        // Ran holds the row from the last random Mix. The host's own game starts with row -1 in
-        // OnServerInitialized, which sets a fresh Ran after this read.
-        dexp[1] = Camera.main.GetComponent<MenuScript>().Ran;
     }
 
     void OnServerInitialized()
     {
-        // Level 0 with row -1 means a random row. Level 0 falls outside every color branch in
-        // SetMix, so all tiles use offset 0.
+        // Level 0 means the saved level, and row -1 a random row, which Mix keeps in Ran.
         int[] e = new int[] { 0, -1 };
         Camera.main.GetComponent<MainGame>().StartGame(e);
+        dexp[0] = Camera.main.GetComponent<MainGame>().lvl;
+        dexp[1] = Camera.main.GetComponent<MenuScript>().Ran;
     }
     void OnFailedToConnect(NetworkConnectionError error)
     {
@@ -128,6 +125,9 @@ public class ServerCreate : MonoBehaviour
     [RPC]
     void SendStep(int[] dexp)
     {
+        // The other side's new game is shown here too, also over a finished one.
+        Camera.main.GetComponent<MainGame>().FinishPanel.SetActive(false);
+        panelGame.SetActive(true);
         Camera.main.GetComponent<MainGame>().StartGame(dexp);
     }
     [RPC]
