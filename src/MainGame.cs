@@ -841,7 +841,7 @@ public class MainGame : MonoBehaviour {
     public void ShowAd()
     {
         // Inp values of 4 or more turn interstitials off. Start checks only 4 and 5, to skip the
-        // banner and stats.
+        // banner.
         if (PlayerPrefs.GetInt("Inp") >= 4)
             return;
         if (Advertisement.IsReady())
