@@ -185,10 +185,9 @@ public class MainGame : MonoBehaviour {
     void timerTic()
     {
         timer += Time.deltaTime;
-        // minutes is not taken modulo 60, so after an hour it shows total minutes; for example,
-        // 3700 s shows 01:61:40.
+        // For example, 3700 s shows 01:01:40.
         string HOUR = Mathf.Floor(timer / 60 / 60).ToString("00");
-        string minutes = Mathf.Floor(timer / 60).ToString("00");
+        string minutes = Mathf.Floor(timer / 60 % 60).ToString("00");
         string seconds = Mathf.Floor(timer % 60).ToString("00");
         timer_p.GetComponent<Text>().text = HOUR +":"+ minutes + ":" + seconds;
     }
@@ -485,6 +484,8 @@ public class MainGame : MonoBehaviour {
     }
     public void ClickBTN(string p)
     {
+        // A tap while a tile glides or while the game is paused moves nothing.
+        if (gameState == GameState.Animating || gameState == GameState.Pause) return;
         bool found = false;
         string[] strindex = p.Split('-');
         int i=int.Parse(strindex[0]);
@@ -536,8 +537,8 @@ public class MainGame : MonoBehaviour {
 		
         if (found)
         {
-            // The grid is updated before the animation runs. Later ClickBTN calls see the new
-            // layout even while the button is still gliding to TMBTN.
+            // The grid is updated before the animation runs; until the button reaches TMBTN,
+            // ClickBTN moves nothing.
             Boxs[nwX, nwY] = Boxs[i, j];
             Boxs[i, j] = null;
             MBTN = Boxs[nwX, nwY];
@@ -809,7 +810,7 @@ public class MainGame : MonoBehaviour {
         float oldTime = PlayerPrefs.GetFloat("bestTime");
         
         string hours = Mathf.Floor(oldTime / 60 / 60).ToString("00");
-        string minutes = Mathf.Floor(oldTime / 60).ToString("00");
+        string minutes = Mathf.Floor(oldTime / 60 % 60).ToString("00");
         string seconds = Mathf.Floor(oldTime % 60).ToString("00");
 
         BestTime.text = hours+":"+ minutes + ":" + seconds;
@@ -824,7 +825,7 @@ public class MainGame : MonoBehaviour {
         if (Slvl + l >= 1 && Slvl + l <= 16)
         {
             Slvl += l;
-            if (FLsys.LoadStaticsList.Length < Slvl)
+            if (FLsys.LoadStaticsList.Length <= Slvl)
                 return;
             LevelStat.text = Slvl.ToString();
             ScoreStat.text = FLsys.LoadStaticsList[Slvl];

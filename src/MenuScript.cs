@@ -48,7 +48,7 @@ public class MenuScript : MonoBehaviour {
     /// These words are three letters long. SetMix reads only three characters from them and fills
     /// only tiles 12 to 14.
     /// </summary>
-    string[] slova4 = new string[] { "FUN", "JOY", "UAE", "MAN", "MP3", "SIX", "BAG", "RIB", "YOU", "THE", "TIP", "BUY", "TAB", "NEW", "HAT", "DAY", "PRO", "MAP", "DYE", "APR", "AGE", "FLY", "BOY", "GIT", "DEP", "TAB", "OLD", "NUM", "MAP", "BRO", "LAW", "SEA", "NON", "JOB", "BUG", "NOW", "THE", "CAN", "PAY", "CUP", "JOB", "APK", "JOB", "ART", "BUY", "PUT", "CUP", "USA", "USA", "POP", "TAB", "THE", "APP", "SET", "DEP", "WAR", "LOW", "AND", "BUS", "TOE", "TOY", "FOR", "FRY", "HAY", "TIE", "JUG", "TAB", "ART", "SEA", "RED", "CUT", "TIE", "AND", "HOW", "BAR", "NOW", "MP4", "BEE", "KID", "PAY", "GUY", "OIL", "PIE", "POV", "ZIP", "BAR", "TOP", "FEW", "NET", "USA", "TEE", "JIZ", "DOC", "YOU", "NEW", "HIP", "FOR", "KEY", "DOC", "PRO"};
+    string[] slova4 = new string[] { "FUN", "JOY", "UAE", "MAN", "MIX", "SIX", "BAG", "RIB", "YOU", "THE", "TIP", "BUY", "TAB", "NEW", "HAT", "DAY", "PRO", "MAP", "DYE", "APR", "AGE", "FLY", "BOY", "GIT", "DEP", "TAB", "OLD", "NUM", "MAP", "BRO", "LAW", "SEA", "NON", "JOB", "BUG", "NOW", "THE", "CAN", "PAY", "CUP", "JOB", "APK", "JOB", "ART", "BUY", "PUT", "CUP", "USA", "USA", "POP", "TAB", "THE", "APP", "SET", "DEP", "WAR", "LOW", "AND", "BUS", "TOE", "TOY", "FOR", "FRY", "HAY", "TIE", "JUG", "TAB", "ART", "SEA", "RED", "CUT", "TIE", "AND", "HOW", "BAR", "NOW", "HIT", "BEE", "KID", "PAY", "GUY", "OIL", "PIE", "POV", "ZIP", "BAR", "TOP", "FEW", "NET", "USA", "TEE", "JIZ", "DOC", "YOU", "NEW", "HIP", "FOR", "KEY", "DOC", "PRO"};
     public string[] slova = new string[4];
     /// <summary>
     /// These are offsets into PlasticLetters, which holds 26 letter sprites per color, so it needs
@@ -424,11 +424,11 @@ public class MenuScript : MonoBehaviour {
                     }
                     break;
                 case 7:
-                    // Only i from 0 to 2 writes here: word i goes to label 3 - i, so word 2 lands
-                    // on label 1. Label 3 is then set to word 1 with its number.
+                    // Word i goes to label 3 - i, so word 4 lands on label 0 and word 2 on label 1.
+                    // Label 3 is then set to word 1 with its number.
                     for (int i = 3; i >= 0; i--)
                     {
-                        if (i < 3)
+                        if (i <= 3)
                         {
                             PointNumber[Mathf.Abs(i - 3)].text = slova[i];
                         }

@@ -24,8 +24,12 @@ public class PuzzleTests
         Assert.Single(Enumerable.Range(0, 16), i => mg.Boxs[i / 4, i % 4] == null);
 
         Board.LaySolved(mg);
+        mg.AnimSpeed = 500;
         scene.Run("tile 3-2");
+        scene.Run("tile 3-1");
         Assert.Equal("3-0 3-1 . 3-2", Board.Row(mg, 3));
+        Assert.Equal(new Vector3(220, -220), mg.go[14].transform.localPosition);
+        mg.AnimSpeed = 1500;
         scene.Run("tile 0-0");
         Assert.Equal("0-0 0-1 0-2 0-3", Board.Row(mg, 0));
         scene.Run("tile 3-2");
@@ -59,6 +63,17 @@ public class PuzzleTests
         Assert.Equal("4", colours[2]);
         Assert.Equal(colours[1], colours[3]);
         Assert.Contains(colours[1], new[] { "1", "2" });
+
+        PlayerPrefs.SetInt("Level", 7);
+        scene.Run("press pause");
+        scene.Run("press replay");
+        string[] w = scene.MS.slova;
+        Assert.Equal(new[] { w[3], w[2], w[1], "1 " + w[0] }, scene.MS.PointNumber.Select(t => t.text));
+        for (int row = 0; row < 100; row++)
+        {
+            scene.MG.StartGame(new[] { 1, row });
+            Assert.Equal(string.Concat(scene.MS.slova), string.Concat(scene.MG.go.Take(15).Select(b => b.image.sprite.name[0])));
+        }
     }
 
     [Fact]
@@ -119,6 +134,9 @@ public class PuzzleTests
         scene.Run("wait 2");
         scene.Run("press pause");
         string paused = scene.MG.timer_p.text;
+        Board.LaySolved(scene.MG);
+        scene.Run("tile 3-2");
+        Assert.Equal("3-0 3-1 3-2 .", Board.Row(scene.MG, 3));
         scene.Run("wait 3");
         Assert.Equal(paused, scene.MG.timer_p.text);
         scene.Run("press pause");
