@@ -428,10 +428,7 @@ public class MenuScript : MonoBehaviour {
                     // Label 3 is then set to word 1 with its number.
                     for (int i = 3; i >= 0; i--)
                     {
-                        if (i <= 3)
-                        {
-                            PointNumber[Mathf.Abs(i - 3)].text = slova[i];
-                        }
+                        PointNumber[Mathf.Abs(i - 3)].text = slova[i];
                     }
                     PointNumber[3].text = "1 " + slova[0];
                     break;

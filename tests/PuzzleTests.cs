@@ -24,12 +24,13 @@ public class PuzzleTests
         Assert.Single(Enumerable.Range(0, 16), i => mg.Boxs[i / 4, i % 4] == null);
 
         Board.LaySolved(mg);
+        float speed = mg.AnimSpeed;
         mg.AnimSpeed = 500;
         scene.Run("tile 3-2");
         scene.Run("tile 3-1");
         Assert.Equal("3-0 3-1 . 3-2", Board.Row(mg, 3));
         Assert.Equal(new Vector3(220, -220), mg.go[14].transform.localPosition);
-        mg.AnimSpeed = 1500;
+        mg.AnimSpeed = speed;
         scene.Run("tile 0-0");
         Assert.Equal("0-0 0-1 0-2 0-3", Board.Row(mg, 0));
         scene.Run("tile 3-2");
