@@ -225,8 +225,8 @@ public class Game2 : MonoBehaviour {
             {
                 resultD = random.Next(0, 26);
                 int color = random.Next(0, 4);
-                boxic[mixblock[16 + i]].sprite = MS.PlasticLetters[((resultD) + cveta[color])];
-                char ch = (char)((resultD)+0x41);
+                boxic[mixblock[16 + i]].sprite = MS.PlasticLetters[resultD + cveta[color]];
+                char ch = (char)(resultD + 0x41);
                 boxic[mixblock[16 + i]].gameObject.name = ch.ToString();
                 StartPos[mixblock[16 + i]] = boxic[mixblock[16 + i]].transform.localPosition;
 

@@ -20,7 +20,7 @@ public class Inventory : MonoBehaviour, IHasChanged
     /// </summary>
     public void HasChanged()
     {
-        System.Text.StringBuilder result = new System.Text.StringBuilder();
+        StringBuilder result = new StringBuilder();
         result.Append(" ");
         foreach (Transform slotTransform in slots)
         {
@@ -29,7 +29,6 @@ public class Inventory : MonoBehaviour, IHasChanged
             if (item)
             {
                 result.Append(item.name);
-                result.Append(string.Empty);
             }else {
                     result.Append("_"); // если пустой слот
             }

@@ -189,7 +189,7 @@ public class MainGame : MonoBehaviour {
         string HOUR = Mathf.Floor(timer / 60 / 60).ToString("00");
         string minutes = Mathf.Floor(timer / 60 % 60).ToString("00");
         string seconds = Mathf.Floor(timer % 60).ToString("00");
-        timer_p.GetComponent<Text>().text = HOUR +":"+ minutes + ":" + seconds;
+        timer_p.text = HOUR +":"+ minutes + ":" + seconds;
     }
     public void ChenhState(int state)
     {
@@ -728,11 +728,11 @@ public class MainGame : MonoBehaviour {
     {
         if (Network.isClient || Network.isServer || demoGame)
         {
-            string minutes = Mathf.Floor((float)timer / 60).ToString("00");
-            string seconds = Mathf.Floor((float)timer % 60).ToString("00");
+            string minutes = Mathf.Floor(timer / 60).ToString("00");
+            string seconds = Mathf.Floor(timer % 60).ToString("00");
             string Time1 = minutes + ":" + seconds;
-            string naiM = (string)PlayerPrefs.GetString("Nick");
-            string Sc = (score).ToString();
+            string naiM = PlayerPrefs.GetString("Nick");
+            string Sc = score.ToString();
             // The demo bot shares the networked result path but sends no RPC.
             if(!demoGame)
             Net.GetComponent<NetworkView>().RPC("Finish", RPCMode.Others, new object[] { naiM, Sc, Time1 });

@@ -334,15 +334,14 @@ public class MenuScript : MonoBehaviour {
             int letterIndex1 = letters1[i2] - 65;
             gom[0 + i2].image.sprite = lett[let1 + letterIndex1];
             int letterIndex2 = letters2[i2] - 65;
-            // Tiles are grouped by word: 0 to 3, 4 to 7, 8 to 11, then 12 to 14. The "+ +i2" is
-            // just a unary plus.
-            gom[4 + +i2].image.sprite = lett[let2 + letterIndex2];
+            // Tiles are grouped by word: 0 to 3, 4 to 7, 8 to 11, then 12 to 14.
+            gom[4 + i2].image.sprite = lett[let2 + letterIndex2];
             int letterIndex3 = letters3[i2] - 65;
-            gom[8 + +i2].image.sprite = lett[let3 + letterIndex3];
+            gom[8 + i2].image.sprite = lett[let3 + letterIndex3];
             if (i2 < 3)
             {
                 int letterIndex4 = letters4[i2] - 65;
-                gom[12 + +i2].image.sprite = lett[let4 + letterIndex4];
+                gom[12 + i2].image.sprite = lett[let4 + letterIndex4];
             }
         }
     }

@@ -46,7 +46,7 @@ public class ServerCreate : MonoBehaviour
         }
         else
         {
-            IPadress.text = "IP ADDRESS SERVER: \n" + Network.player.ipAddress.ToString()+ "\n \n WAIT FOR PLAYER 2 TO CONNECT";
+            IPadress.text = "IP ADDRESS SERVER: \n" + Network.player.ipAddress + "\n \n WAIT FOR PLAYER 2 TO CONNECT";
         }
     }
 
