@@ -105,10 +105,7 @@ public class Game2 : MonoBehaviour {
         } else {
             timer = 60;
         }
-        GameStart = false;
-        if (!GameStart) {
-            GameStart = true;
-        }
+        GameStart = true;
         WordB = WB.wordbank2;
 
 

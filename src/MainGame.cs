@@ -238,9 +238,8 @@ public class MainGame : MonoBehaviour {
 
     void Rang()
     {
-        int temp = PlayerPrefs.GetInt("Level");
         string Rang = null;
-        switch (temp)
+        switch (PlayerPrefs.GetInt("Level"))
         {
             case 1:case 2:
                 Rang = "NOVICE";

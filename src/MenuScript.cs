@@ -154,22 +154,11 @@ public class MenuScript : MonoBehaviour {
         gameObject.GetComponent<MainGame>().ShowAd();
     }
     /// <summary>
-    /// When lvl is 0 or less, lev falls back to the saved Level, but lev is not used afterward:
-    /// SetMix gets lvl as passed. Only the Plastic skin builds tiles; other skins leave the tiles
-    /// unchanged.
+    /// Only the Plastic skin builds tiles; other skins leave the tiles unchanged.
     /// </summary>
     public void chang(int skin, int lvl)
     {
         stailstate = (StailState)skin;
-        int lev; 
-        if (lvl > 0)
-        {
-            lev = lvl;
-        }
-        else
-        {
-            lev = PlayerPrefs.GetInt("Level");
-        }
         switch (stailstate)
         {
             case (StailState.Plastic):
@@ -255,7 +244,7 @@ public class MenuScript : MonoBehaviour {
     /// Levels 12 to 15 give only word 2 a different color. Level 16 uses one color for all four.
     /// Any other level leaves every offset at 0.
     /// </summary>
-    void SetMix(Sprite[] box, Sprite[] lett, int i)
+    void SetMix(Sprite[] box, Sprite[] lett, int lvl)
     {
         int let1 = 0;
         int let2 = 0;
@@ -265,7 +254,6 @@ public class MenuScript : MonoBehaviour {
         int clo = 0;
         int cl = 0;
 
-        int lvl = i;
         // The hint labels are written before the tiles, from the slova row that Mix has just
         // filled.
         SetSlova(lvl);
@@ -327,21 +315,21 @@ public class MenuScript : MonoBehaviour {
         letters2 = slova[1].ToCharArray(0, 4);
         letters3 = slova[2].ToCharArray(0, 4);
         letters4 = slova[3].ToCharArray(0, 3);
-        for (int i2 = 0; i2 < 4; i2++)
+        for (int i = 0; i < 4; i++)
         {
             // Subtracting 65 ('A') maps A to 0 and Z to 25. For example, 'G' gives 6, so with let1
             // = 52 the sprite used is lett[58].
-            int letterIndex1 = letters1[i2] - 65;
-            gom[0 + i2].image.sprite = lett[let1 + letterIndex1];
-            int letterIndex2 = letters2[i2] - 65;
+            int letterIndex1 = letters1[i] - 65;
+            gom[0 + i].image.sprite = lett[let1 + letterIndex1];
+            int letterIndex2 = letters2[i] - 65;
             // Tiles are grouped by word: 0 to 3, 4 to 7, 8 to 11, then 12 to 14.
-            gom[4 + i2].image.sprite = lett[let2 + letterIndex2];
-            int letterIndex3 = letters3[i2] - 65;
-            gom[8 + i2].image.sprite = lett[let3 + letterIndex3];
-            if (i2 < 3)
+            gom[4 + i].image.sprite = lett[let2 + letterIndex2];
+            int letterIndex3 = letters3[i] - 65;
+            gom[8 + i].image.sprite = lett[let3 + letterIndex3];
+            if (i < 3)
             {
-                int letterIndex4 = letters4[i2] - 65;
-                gom[12 + i2].image.sprite = lett[let4 + letterIndex4];
+                int letterIndex4 = letters4[i] - 65;
+                gom[12 + i].image.sprite = lett[let4 + letterIndex4];
             }
         }
     }
@@ -572,14 +560,12 @@ public class MenuScript : MonoBehaviour {
             int lht = PlayerPrefs.GetInt("LightHelp");
             if (lht == 0)
             {
-                lht = 1;
-                PlayerPrefs.SetInt("LightHelp", lht);
+                PlayerPrefs.SetInt("LightHelp", 1);
                 BtnLight.text = "HINT LIGHT ON";
 
             }
             else
             {
-                lht = 0;
                 PlayerPrefs.SetInt("LightHelp", 0);
                 BtnLight.text = "HINT LIGHT OFF";
             }
@@ -597,13 +583,11 @@ public class MenuScript : MonoBehaviour {
             int num = PlayerPrefs.GetInt("Number");
             if (num == 0)
             {
-                num = 1;
                 PlayerPrefs.SetInt("Number", 1);
                 BtnNumber.text = "HINT NUMBER ON";
             }
             else
             {
-                num = 0;
                 PlayerPrefs.SetInt("Number", 0);
                 BtnNumber.text = "HINT NUMBER OFF";
             }
