@@ -53,7 +53,7 @@ public class DemoGame : MonoBehaviour {
         MG.NickName1.text = "NOVICE";
         int[] c = { 1, 1 };
         MS.Mix(c);
-        MG.SetGameState(5);
+        MG.SetGameState((int)GameState.Demo);
         // The fixed layout has to be in MG.Boxs before the first scripted move is sent.
         shufl();
         BotStep(0);
