@@ -17,7 +17,7 @@ static class Play
     {
         Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder ?? NewFolder());
         // FLsys keeps its file's path from its first use in this process.
-        typeof(FLsys).GetField("FilePatch", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Application.persistentDataPath + "/Static.dat");
+        typeof(FLsys).GetField("FilePath", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Application.persistentDataPath + "/Static.dat");
         FLsys.StaticList = new string[20];
         FLsys.LoadStaticsList = new string[20];
         Scene scene = Scene.Build();
