@@ -21,13 +21,13 @@ public class Game2 : MonoBehaviour {
 
     private float timer;
     System.Random random = new System.Random();
-    private string lx1 = string.Empty;
-    private string lx2 = string.Empty;
-    private string[] ly1 = new string[4];
+    private string diagonal = string.Empty;
+    private string antiDiagonal = string.Empty;
+    private string[] columns = new string[4];
 
     Vector3[] StartPos = new Vector3[18];
 
-    string[] Fourworld = new string[4];
+    string[] FourWords = new string[4];
 
     /// <summary>
     /// Sprite offsets for four colour sets of 26 letters each. The index is the letter (0-25) plus
@@ -95,7 +95,7 @@ public class Game2 : MonoBehaviour {
         sl3 = "____";
         sl4 = "____";
         MixWord();
-        setVord();
+        setWords();
 
         // The time is 660 - 60 * level seconds, with a floor of 60. Level 3 gives 480 and level 10
         // or higher gives 60.
@@ -134,22 +134,22 @@ public class Game2 : MonoBehaviour {
     void MixWord()
     {
         int rand = 0;
-        int ask = 0;
+        int entry = 0;
         string[] words;
         for (int i = 0; i < 4; i++)
         {
-            ask = random.Next(0, 26);
+            entry = random.Next(0, 26);
             int l = PlayerPrefs.GetInt("Level");
             if (l < 4)
             {
-                words = WB.wordbank[ask].Split(' ');
+                words = WB.wordbank[entry].Split(' ');
             }
             else
             {
-                words = WB.wordbank2[ask].Split(' ');
+                words = WB.wordbank2[entry].Split(' ');
             }
             rand = random.Next(0, words.Length);
-            Fourworld[i] = words[rand];
+            FourWords[i] = words[rand];
            
         }
        
@@ -179,23 +179,23 @@ public class Game2 : MonoBehaviour {
     /// minus 'A'. Word n uses colour set n. The letters fill 16 of the 18 tiles and the last two
     /// get random extra letters in a random colour.
     /// </summary>
-    void setVord()
+    void setWords()
     {
-        letters1 = Fourworld[0].ToCharArray(0, 4);
-        letters2 = Fourworld[1].ToCharArray(0, 4);
-        letters3 = Fourworld[2].ToCharArray(0, 4);
-        letters4 = Fourworld[3].ToCharArray(0, 4);
+        letters1 = FourWords[0].ToCharArray(0, 4);
+        letters2 = FourWords[1].ToCharArray(0, 4);
+        letters3 = FourWords[2].ToCharArray(0, 4);
+        letters4 = FourWords[3].ToCharArray(0, 4);
         int min = 0;
         int max = 25;
         print("A " + min + "  Z " + max);
 
 
-        int resultD = 0;
+        int extraLetter = 0;
         // A random permutation of 0..17, so the letters land on different tiles each round.
         int[] mixblock = Enumerable.Range(0, 18).OrderBy(x => random.Next()).ToArray();
         for (int i = 0; i < 4; i++)
         {
-            print(Fourworld[i]);
+            print(FourWords[i]);
             int x = (letters1[i] - 0x41);
             boxic[mixblock[i]].sprite = MS.PlasticLetters[x];
             boxic[mixblock[i]].gameObject.name = letters1[i].ToString();
@@ -220,10 +220,10 @@ public class Game2 : MonoBehaviour {
 
             if (i < 2)
             {
-                resultD = random.Next(0, 26);
+                extraLetter = random.Next(0, 26);
                 int color = random.Next(0, 4);
-                boxic[mixblock[16 + i]].sprite = MS.PlasticLetters[resultD + cveta[color]];
-                char ch = (char)(resultD + 0x41);
+                boxic[mixblock[16 + i]].sprite = MS.PlasticLetters[extraLetter + cveta[color]];
+                char ch = (char)(extraLetter + 0x41);
                 boxic[mixblock[16 + i]].gameObject.name = ch.ToString();
                 StartPos[mixblock[16 + i]] = boxic[mixblock[16 + i]].transform.localPosition;
 
@@ -351,21 +351,21 @@ public class Game2 : MonoBehaviour {
         #region // Праверка длинных слов с 1-й по 4-ю букву
         // The diagonal runs top-left to bottom-right, and the first column is read top to bottom.
         // Each is looked up in the entry for its first letter and is worth 32 coins.
-        lx1 = tmpChar1[0].ToString() + tmpChar2[1].ToString() + tmpChar3[2].ToString() + tmpChar4[3].ToString();
-        ly1[0] = tmpChar1[0].ToString() + tmpChar2[0].ToString() + tmpChar3[0].ToString() + tmpChar4[0].ToString();
+        diagonal = tmpChar1[0].ToString() + tmpChar2[1].ToString() + tmpChar3[2].ToString() + tmpChar4[3].ToString();
+        columns[0] = tmpChar1[0].ToString() + tmpChar2[0].ToString() + tmpChar3[0].ToString() + tmpChar4[0].ToString();
 
             indexBankW = tmpChar1[0];
             string stringWordsTMP = WordB[indexBankW - 0x41];
             TMPstringArr = stringWordsTMP.Split(' ');
             foreach (var tk in TMPstringArr){
                 
-                if (lx1 == tk){
-                    resultStr[4] = lx1;
+                if (diagonal == tk){
+                    resultStr[4] = diagonal;
                     coinsOnGame += 32;
                 }
-                if (ly1[0] == tk){
+                if (columns[0] == tk){
                     coinsOnGame += 32;
-                    resultStr[6] = ly1[0];
+                    resultStr[6] = columns[0];
                 }
             }
         #endregion
@@ -373,20 +373,20 @@ public class Game2 : MonoBehaviour {
         #region // Праверка длинных слов с 4-й по 1-ю букву
         // The anti-diagonal runs top-right to bottom-left, and the last column is read top to
         // bottom.
-        lx2 = tmpChar1[3].ToString() + tmpChar2[2].ToString() + tmpChar3[1].ToString() + tmpChar4[0].ToString();
-        ly1[3] = tmpChar1[3].ToString() + tmpChar2[3].ToString() + tmpChar3[3].ToString() + tmpChar4[3].ToString();
+        antiDiagonal = tmpChar1[3].ToString() + tmpChar2[2].ToString() + tmpChar3[1].ToString() + tmpChar4[0].ToString();
+        columns[3] = tmpChar1[3].ToString() + tmpChar2[3].ToString() + tmpChar3[3].ToString() + tmpChar4[3].ToString();
 
             indexBankW = tmpChar1[3];
             stringWordsTMP = WordB[indexBankW - 0x41];
             TMPstringArr = stringWordsTMP.Split(' ');
             foreach (var tk in TMPstringArr){
 
-                if (lx2 == tk){
-                    resultStr[5] = lx2;
+                if (antiDiagonal == tk){
+                    resultStr[5] = antiDiagonal;
                     coinsOnGame += 32;
                 }
-                if (ly1[3] == tk){
-                    resultStr[9] = ly1[3];
+                if (columns[3] == tk){
+                    resultStr[9] = columns[3];
                     coinsOnGame += 32;
                 }
             }
@@ -394,14 +394,14 @@ public class Game2 : MonoBehaviour {
         #endregion
 
         #region // Праверка длинных слов с 2-й букву
-        ly1[1] = tmpChar1[1].ToString() + tmpChar2[1].ToString() + tmpChar3[1].ToString() + tmpChar4[1].ToString();
+        columns[1] = tmpChar1[1].ToString() + tmpChar2[1].ToString() + tmpChar3[1].ToString() + tmpChar4[1].ToString();
             indexBankW = tmpChar1[1];
             stringWordsTMP = WordB[indexBankW - 0x41];
             TMPstringArr = stringWordsTMP.Split(' ');
             foreach (var tk in TMPstringArr){
                
-                if (ly1[1] == tk){
-                    resultStr[7] = ly1[1];
+                if (columns[1] == tk){
+                    resultStr[7] = columns[1];
                     coinsOnGame += 32;
                 }
             }
@@ -409,15 +409,15 @@ public class Game2 : MonoBehaviour {
         #endregion
 
         #region // Праверка длинных слов с 3-й букву
-        ly1[2] = tmpChar1[2].ToString() + tmpChar2[2].ToString() + tmpChar3[2].ToString() + tmpChar4[2].ToString();
+        columns[2] = tmpChar1[2].ToString() + tmpChar2[2].ToString() + tmpChar3[2].ToString() + tmpChar4[2].ToString();
 
             indexBankW = tmpChar1[2];
             stringWordsTMP = WordB[indexBankW - 0x41];
             TMPstringArr = stringWordsTMP.Split(' ');
             foreach (var tk in TMPstringArr){           
                
-                if (ly1[2] == tk){
-                    resultStr[8] = ly1[2];
+                if (columns[2] == tk){
+                    resultStr[8] = columns[2];
                     coinsOnGame += 32;       
                 }
 

@@ -14,7 +14,7 @@ public class WordBuilderTests
     /// <summary>The four words dealt, dealt again while one is missing from the bank that checks them (BRIO, QINS...).</summary>
     static string[] Deal(Scene scene)
     {
-        FieldInfo dealt = typeof(Game2).GetField("Fourworld", BindingFlags.Instance | BindingFlags.NonPublic);
+        FieldInfo dealt = typeof(Game2).GetField("FourWords", BindingFlags.Instance | BindingFlags.NonPublic);
         while (!((string[])dealt.GetValue(scene.G2)).All(w => InBank(scene, w))) scene.Run("press replay");
         return (string[])dealt.GetValue(scene.G2);
     }
