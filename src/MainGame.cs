@@ -122,8 +122,8 @@ public class MainGame : MonoBehaviour {
 	}
     public void CLicNewGame()
     {
-		int []dexp = { 0,-1};
-        StartGame(dexp);
+		int []levelAndRow = { 0,-1};
+        StartGame(levelAndRow);
         Game2 = false;
         if (Network.isClient || Network.isServer)
         {
@@ -131,22 +131,22 @@ public class MainGame : MonoBehaviour {
             {
                 FinishPanel.SetActive(false);
             }
-            // StartGame already wrote lvl into dexp[0]; index 1 carries MenuScript.Ran so the peer
-            // can start the same game.
-            dexp[0] = lvl;
-            dexp[1] = gameObject.GetComponent<MenuScript>().Ran;
-            Net.GetComponent<NetworkView>().RPC("SendStep", RPCMode.Others, new object[] { dexp });
+            // StartGame already wrote lvl into levelAndRow[0]; index 1 carries MenuScript.Ran so the
+            // peer can start the same game.
+            levelAndRow[0] = lvl;
+            levelAndRow[1] = gameObject.GetComponent<MenuScript>().Ran;
+            Net.GetComponent<NetworkView>().RPC("SendStep", RPCMode.Others, new object[] { levelAndRow });
         }
     }
     public void Replay()
     {
         if (gameState == GameState.Pause)
         {
-            int[] dexp = { 0, -1 };
+            int[] levelAndRow = { 0, -1 };
             setUnsetPause();
             if (!puz)
             {
-                StartGame(dexp);
+                StartGame(levelAndRow);
                 GamePanel.SetActive(true);
             }
             else
@@ -386,7 +386,7 @@ public class MainGame : MonoBehaviour {
 
 
     }
-    public void StartGame(int[] dexp) {
+    public void StartGame(int[] levelAndRow) {
         demoGame = false;
         puz = false;
         CoinsIcon.SetActive(true);
@@ -398,11 +398,12 @@ public class MainGame : MonoBehaviour {
             txt.gameObject.SetActive(true);
         }
         FLsys.LoadFile();
-	// dexp[0] == 0 means use the saved level; a non-zero value comes from a peer and overrides it.
-	if(dexp[0] == 0){
+	// levelAndRow[0] == 0 means use the saved level; a non-zero value comes from a peer and
+	// overrides it.
+	if(levelAndRow[0] == 0){
 		lvl = PlayerPrefs.GetInt("Level");
 		}else{
-		lvl = dexp[0];
+		lvl = levelAndRow[0];
 		}
         getLvl.text = lvl.ToString();
         foreach (Image i in point)
@@ -426,8 +427,8 @@ public class MainGame : MonoBehaviour {
         }
         Rang();
         score = 0;
-        dexp[0] = lvl;
-        gameObject.GetComponent<MenuScript>().Mix(dexp);
+        levelAndRow[0] = lvl;
+        gameObject.GetComponent<MenuScript>().Mix(levelAndRow);
         BTNtoBox();
         Shuffle();
         timer = 0;
@@ -465,8 +466,8 @@ public class MainGame : MonoBehaviour {
         {
             if (!puz)
             {
-                int[] dexp = { 0, -1 };
-                StartGame(dexp);
+                int[] levelAndRow = { 0, -1 };
+                StartGame(levelAndRow);
                 GamePanel.SetActive(true);
             }
             else
@@ -723,19 +724,19 @@ public class MainGame : MonoBehaviour {
         Victory(string.Empty,string.Empty,string.Empty);
     }
 
-    public void Victory(string pl,string p2, string p3)
+    public void Victory(string winner,string winnerScore, string winnerTime)
     {
         if (Network.isClient || Network.isServer || demoGame)
         {
             string minutes = Mathf.Floor(timer / 60).ToString("00");
             string seconds = Mathf.Floor(timer % 60).ToString("00");
             string Time1 = minutes + ":" + seconds;
-            string naiM = PlayerPrefs.GetString("Nick");
+            string nick = PlayerPrefs.GetString("Nick");
             string Sc = score.ToString();
             // The demo bot shares the networked result path but sends no RPC.
             if(!demoGame)
-            Net.GetComponent<NetworkView>().RPC("Finish", RPCMode.Others, new object[] { naiM, Sc, Time1 });
-            if (pl == string.Empty)
+            Net.GetComponent<NetworkView>().RPC("Finish", RPCMode.Others, new object[] { nick, Sc, Time1 });
+            if (winner == string.Empty)
             {
                 FinishText.text = "You Win!\n";
                 FinishText.text += "Score: " + Sc + "\n";
@@ -784,13 +785,13 @@ public class MainGame : MonoBehaviour {
             }
 
         }
-            // A non-empty pl means the opponent's Finish message arrived, and that overrides the
-            // local result text.
-            if (pl != string.Empty)
+            // A non-empty winner means the opponent's Finish message arrived, and that overrides
+            // the local result text.
+            if (winner != string.Empty)
             {
-                FinishText.text = "Win: " + pl + "\n";
-                FinishText.text += "Score: " + p2 + "\n";
-                FinishText.text += "Time: " + p3;
+                FinishText.text = "Win: " + winner + "\n";
+                FinishText.text += "Score: " + winnerScore + "\n";
+                FinishText.text += "Time: " + winnerTime;
             } 
         gameState = GameState.End;
         GamePanel.SetActive(false);

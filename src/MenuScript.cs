@@ -204,22 +204,22 @@ public class MenuScript : MonoBehaviour {
         }
     }
     /// <summary>
-    /// dexp[0] is the level and dexp[1] is the word row. A negative row picks a random one and
-    /// stores it in Ran, so a host can send the same row to the guest.
+    /// levelAndRow[0] is the level and levelAndRow[1] is the word row. A negative row picks a random
+    /// one and stores it in Ran, so a host can send the same row to the guest.
     /// </summary>
-    public void Mix(int[] dexp)
+    public void Mix(int[] levelAndRow)
     {
-        int Level = dexp[0];
+        int Level = levelAndRow[0];
         int r;
 
-        if (dexp[1] < 0)
+        if (levelAndRow[1] < 0)
         {
             r = UnityEngine.Random.Range(0, slova1.Length);
             Ran = r;
         }
         else
         {
-            r = dexp[1];
+            r = levelAndRow[1];
         }
          slova[0] = slova1[r];
          slova[1] = slova2[r];

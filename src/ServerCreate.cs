@@ -33,7 +33,7 @@ public class ServerCreate : MonoBehaviour
         USE_NAT = false;
         neunet = netunet;
     }
-    int[] dexp = new int[2];
+    int[] levelAndRow = new int[2];
     /// <summary>
     /// points is not used anywhere in this class.
     /// </summary>
@@ -73,8 +73,8 @@ public class ServerCreate : MonoBehaviour
         // Level 0 means the saved level, and row -1 a random row, which Mix keeps in Ran.
         int[] e = new int[] { 0, -1 };
         Camera.main.GetComponent<MainGame>().StartGame(e);
-        dexp[0] = Camera.main.GetComponent<MainGame>().lvl;
-        dexp[1] = Camera.main.GetComponent<MenuScript>().Ran;
+        levelAndRow[0] = Camera.main.GetComponent<MainGame>().lvl;
+        levelAndRow[1] = Camera.main.GetComponent<MenuScript>().Ran;
     }
     void OnFailedToConnect(NetworkConnectionError error)
     {
@@ -105,7 +105,7 @@ public class ServerCreate : MonoBehaviour
     {
         // The guest receives the host's level and row through SendStep, so both players build the
         // same puzzle.
-        GetComponent<NetworkView>().RPC("SendStep", RPCMode.Others, dexp);
+        GetComponent<NetworkView>().RPC("SendStep", RPCMode.Others, levelAndRow);
         panelLoad.SetActive(false);
         panelGame.SetActive(true);
     }
@@ -123,19 +123,19 @@ public class ServerCreate : MonoBehaviour
        Network.Connect(remoteServer, NETWORK_PORT);
     }
     [RPC]
-    void SendStep(int[] dexp)
+    void SendStep(int[] levelAndRow)
     {
         // The other side's new game is shown here too, also over a finished one.
         Camera.main.GetComponent<MainGame>().FinishPanel.SetActive(false);
         panelGame.SetActive(true);
-        Camera.main.GetComponent<MainGame>().StartGame(dexp);
+        Camera.main.GetComponent<MainGame>().StartGame(levelAndRow);
     }
     [RPC]
-    void Finish(string p, string p2, string p3)
+    void Finish(string winner, string winnerScore, string winnerTime)
     {
         if (Camera.main.GetComponent<MainGame>().FinishPanel.activeSelf == false)
         {
-            Camera.main.GetComponent<MainGame>().Victory(p, p2, p3);
+            Camera.main.GetComponent<MainGame>().Victory(winner, winnerScore, winnerTime);
         }
     }
     [RPC]
