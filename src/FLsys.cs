@@ -36,9 +36,9 @@ public class FLsys : MonoBehaviour
         StreamWriter FL = new StreamWriter(FilePath);
 
         // A null entry is written as an empty line, so the file always gets one line per entry.
-        foreach (string T in StaticList)
+        foreach (string line in StaticList)
         {
-            FL.WriteLine(T);
+            FL.WriteLine(line);
         }
         FL.Close();
     }

@@ -482,12 +482,12 @@ public class MainGame : MonoBehaviour {
         }
 
     }
-    public void ClickBTN(string p)
+    public void ClickBTN(string tileName)
     {
         // A tap while a tile glides or while the game is paused moves nothing.
         if (gameState == GameState.Animating || gameState == GameState.Pause) return;
         bool found = false;
-        string[] strindex = p.Split('-');
+        string[] strindex = tileName.Split('-');
         int i=int.Parse(strindex[0]);
         int j=int.Parse(strindex[1]);
         int nwX = 3, nwY = 3;
@@ -496,7 +496,7 @@ public class MainGame : MonoBehaviour {
         for (int y = 0; y < 4; y++)
             for (int k = 0; k < 4; k++)
             {
-                if (Boxs[y, k] != null && Boxs[y, k].name == p)
+                if (Boxs[y, k] != null && Boxs[y, k].name == tileName)
                 {
                     j = k;
                     i = y;
@@ -661,11 +661,11 @@ public class MainGame : MonoBehaviour {
         }
     }
 
-    void AnimateMovement(Button toMove, float time, Vector2 inMov)
+    void AnimateMovement(Button toMove, float time, Vector2 target)
     {
         // The step is time * AnimSpeed local units per frame. With AnimSpeed 10, a 150-unit move
         // takes about 15 seconds of frame time.
-        toMove.transform.localPosition = Vector2.MoveTowards(toMove.transform.localPosition, inMov, time * AnimSpeed);
+        toMove.transform.localPosition = Vector2.MoveTowards(toMove.transform.localPosition, target, time * AnimSpeed);
     }
     void AddScore()
     {
