@@ -81,7 +81,7 @@ public class MainGame : MonoBehaviour {
         gameState = GameState.End;
         // Inp 4 or 5 (no ads) skips the banner.
         if (PlayerPrefs.GetInt("Inp") != 4 && PlayerPrefs.GetInt("Inp") != 5)
-        RequestBanner();
+            RequestBanner();
         LoadStat();
     }
 
